@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Asteroid : MonoBehaviour {
+
+	void Start () {
+        updatePith();
+	}
+
+    public void updatePith()
+    {
+        AudioSource[] list = gameObject.GetComponents<AudioSource>();
+        foreach(AudioSource source in list)
+        {
+            if (source.loop)
+            {
+                // Bigger bodies sound lower: x scale 20 lowers pitch by 0.2. Each call subtracts
+                // again, so repeated calls accumulate.
+                float zmena = this.transform.localScale.x * 0.01f;
+                source.pitch -= zmena;
+            }
+        }
+    }
+}
