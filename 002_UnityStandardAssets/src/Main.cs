@@ -50,7 +50,7 @@ public class Main : MonoBehaviour
     /// <summary>
     /// Writes an int. A non-empty gun key is also stored as 1.
     /// </summary>
-    public void save(string jmeno, int body, string gun) {
+    public void save(string jmeno, int body, string gun = "") {
         PlayerPrefs.SetInt(jmeno, body);
         if (loging) {
             Debug.Log("Saving int, key: "+jmeno+" - value: "+body);
@@ -84,7 +84,7 @@ public class Main : MonoBehaviour
         return nazev;
 
     }
-    public void save2(string jmeno, float body, string gun) {
+    public void save2(string jmeno, float body, string gun = "") {
         PlayerPrefs.SetFloat(jmeno, body);
         if (loging) {
             Debug.Log("Saving float, key: " + jmeno + " - value: " + body);
