@@ -24,5 +24,16 @@ static class Play
         Host.Frame();
     }
 
+    public static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.01f, $"expected {expected}, got {actual}");
+
+    /// How far the main camera strays from where it stands now over the next frames.
+    public static float Shake(int frames)
+    {
+        Vector3 rest = Camera.main.transform.position;
+        float most = 0;
+        for (int i = 0; i < frames; i++) { Host.Frame(); most = System.Math.Max(most, Vector3.Distance(rest, Camera.main.transform.position)); }
+        return most;
+    }
+
     public static T Get<T>(string obj) => GameObject.Find(obj).GetComponent<T>();
 }

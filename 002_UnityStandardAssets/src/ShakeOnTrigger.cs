@@ -11,7 +11,7 @@ public class ShakeOnTrigger : MonoBehaviour
         // Faded out at once so nothing shakes until the player enters. It fades in over 1 second
         // and out over 3.
         _shakeInstance.StartFadeOut(0f);
-        _shakeInstance.DeleteOnInactive = true;
+        _shakeInstance.DeleteOnInactive = false;
     }
 
     private void OnTriggerEnter(Collider c)
