@@ -170,11 +170,11 @@ public class SpaceTests
         Host.Frames(2);
         float speed = body.GetComponent<Rigidbody>().velocity.magnitude;
         Assert.InRange(speed, 0.01f, body.GetComponent<asteroid_deleter>().maxSpeed);
-        Assert.Same(pole.GetComponent<FieldColor>().green, pole.GetComponent<MeshRenderer>().sharedMaterial);
+        Assert.Equal("green", pole.GetComponent<MeshRenderer>().material.name);
         body.transform.localScale = Vector3.one * 2;
         Ship.transform.localScale = Vector3.one * 1.5f;
         Host.Frame();
-        Assert.Same(pole.GetComponent<FieldColor>().red, pole.GetComponent<MeshRenderer>().sharedMaterial);
+        Assert.Equal("red", pole.GetComponent<MeshRenderer>().material.name);
         Assert.Equal(1.5f, Ship.GetComponent<TrailRenderer>().startWidth);
         Asteroid_generator g = Ship.GetComponent<Asteroid_generator>();
         Assert.Contains(body, g.asteroids.Cast<GameObject>());

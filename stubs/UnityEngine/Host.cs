@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Space, Return, Escape, UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift }
+    public enum KeyCode { Escape, UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift }
 
     public static class Time
     {

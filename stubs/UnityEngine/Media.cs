@@ -20,7 +20,6 @@ namespace UnityEngine
             get { if (!own && shared != null) { shared = new Material(shared); own = true; } return shared; }
             set { shared = value; own = false; }
         }
-        public Material sharedMaterial { get => shared; set => material = value; }
     }
 
     public class MeshRenderer : Renderer { }

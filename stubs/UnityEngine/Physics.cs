@@ -149,7 +149,7 @@ namespace UnityEngine
                     near = Math.Max(near, Math.Min(t1, t2));
                     far = Math.Min(far, Math.Max(t1, t2));
                 }
-                if (near <= far) hits.Add(new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near });
+                if (near <= far) hits.Add(new RaycastHit { collider = c, point = ray.origin + ray.direction * near });
             }
             return hits.ToArray();
         }
