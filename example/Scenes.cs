@@ -102,7 +102,7 @@ public static class Scenes
 
     static void Level(string thisLevel, string nextLevel)
     {
-        GameObject cam = Obj("Main Camera", 7.5f, 12, tag: "MainCamera");
+        GameObject cam = Obj("Main Camera", tag: "MainCamera");
         cam.transform.position = new Vector3(7.5f, 12, -24);
         With<CamraAnim>(cam, c => c.cam = With<Camera>(cam));
         With<CameraShaker>(cam);
@@ -238,7 +238,7 @@ public static class Scenes
     static void Reaction()
     {
         With<termo_reakce>(Obj("Heat"), t => { t.tex = new Texture2D(1, 1); t.mat = Mat("Reakce"); t.LevelIndex = 0; });
-        GameObject cam = Obj("Main Camera", 6, 6, tag: "MainCamera");
+        GameObject cam = Obj("Main Camera", tag: "MainCamera");
         cam.transform.position = new Vector3(6, 6, -30);
         With<Camera>(cam);
         GameObject ship = Obj("ship", -10, 5, tag: "Kostka");

@@ -93,8 +93,7 @@ namespace UnityEngine
         public static void Load(string name) => Load(Index(name));
         public static void Load(int index)
         {
-            foreach (GameObject g in World.objects) g.destroyed = true;
-            World.objects.Clear(); World.destroys.Clear(); World.coroutines.Clear(); Physics.Reset();
+            World.Clear();
             active = index;
             World.building = true;
             scenes[index].build();
@@ -141,8 +140,7 @@ namespace UnityEngine
         /// A fresh world: no objects, saved values, time, input or log.
         public static void Reset()
         {
-            foreach (GameObject g in World.objects) g.destroyed = true;
-            World.objects.Clear(); World.destroys.Clear(); World.coroutines.Clear(); Physics.Reset();
+            World.Clear();
             PlayerPrefs.DeleteAll();
             Time.time = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
             Input.held.Clear(); Input.pressed.Clear(); Input.buttons = new bool[3]; Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0); Input.scroll = 0;
