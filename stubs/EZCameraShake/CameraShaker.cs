@@ -17,17 +17,14 @@ namespace EZCameraShake
             Instance = this;
         }
 
-        public CameraShakeInstance ShakeOnce(float magnitude, float roughness, float fadeInTime, float fadeOutTime)
-        {
-            var shake = new CameraShakeInstance(magnitude, roughness) { fadeOutTime = fadeOutTime };
-            shake.StartFadeIn(fadeInTime);
-            shakes.Add(shake);
-            return shake;
-        }
+        public CameraShakeInstance ShakeOnce(float magnitude, float roughness, float fadeInTime, float fadeOutTime) =>
+            Begin(new CameraShakeInstance(magnitude, roughness) { fadeOutTime = fadeOutTime }, fadeInTime);
 
-        public CameraShakeInstance StartShake(float magnitude, float roughness, float fadeInTime)
+        public CameraShakeInstance StartShake(float magnitude, float roughness, float fadeInTime) =>
+            Begin(new CameraShakeInstance(magnitude, roughness) { sustain = true }, fadeInTime);
+
+        CameraShakeInstance Begin(CameraShakeInstance shake, float fadeInTime)
         {
-            var shake = new CameraShakeInstance(magnitude, roughness) { sustain = true };
             shake.StartFadeIn(fadeInTime);
             shakes.Add(shake);
             return shake;
