@@ -8,6 +8,8 @@ using UnityEngine.UI;
 
 CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 Scenes.Register();
+const string prefsFile = "PlayerPrefs.txt";
+Host.ReadPrefs(prefsFile);
 Host.Load(args.Length > 0 ? args[0] : "Menu");
 float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 string line;
@@ -36,8 +38,16 @@ while (!Host.Quit && (line = Console.ReadLine()) != null)
             case "show":
                 foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled)) Console.WriteLine(t.name + ": " + t.text);
                 break;
+            case "objects":
+                foreach (Collider o in UnityEngine.Object.FindObjectsOfType<Collider>().Where(o => o.enabled))
+                {
+                    Vector3 p = o.transform.position, sp = Camera.main.WorldToScreenPoint(p);
+                    Console.WriteLine($"{o.name} x {p.x:0.##} y {p.y:0.##} scale {o.transform.lossyScale.x:0.##} screen {sp.x:0} {sp.y:0}");
+                }
+                break;
             default: Console.WriteLine("unknown command: " + w[0]); break;
         }
     }
     catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
 }
+Host.WritePrefs(prefsFile);

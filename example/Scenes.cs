@@ -37,13 +37,20 @@ public static class Scenes
     }
 
     static Text Label(string name, Transform parent) => With<Text>(Obj(name, parent: parent));
+    /// A window or page that the scripts open: shut at start, with a Text of its title.
+    static GameObject Window(string name, Transform parent, string title)
+    {
+        GameObject w = Obj(name, parent: parent, active: false);
+        With<Text>(w, t => t.text = title);
+        return w;
+    }
     static Material Mat(string name) => new Material { name = name };
     static AudioClip Clip(string name) => AudioClip.Create(name, 22050, 1, 44100, false);
 
     static void Menu()
     {
         Transform canvas = Obj("Canvas").transform;
-        With<MenuInfo>(Obj("MenuInfo"), m => { m.coins = Label("Coins", canvas); m.waves = Label("Waves", canvas); m.loading = Obj("Loading", parent: canvas); });
+        With<MenuInfo>(Obj("MenuInfo"), m => { m.coins = Label("Coins", canvas); m.waves = Label("Waves", canvas); m.loading = Window("Loading", canvas, "Loading..."); });
     }
 
     static GameObject Enemy(string name, int cena, bool hard)
@@ -121,8 +128,8 @@ public static class Scenes
 
         GameObject gui = Obj("GUI", tag: "GUI");
         GameObject shop = Obj("Shop", parent: gui.transform, active: false);
-        GameObject outOfAmmo = Obj("OutOfAmmo", parent: gui.transform, active: false);
-        GameObject page(string n) { GameObject p = Obj(n, parent: gui.transform, active: false); With<WarningWindow>(p, w => w.window = p); return p; }
+        GameObject outOfAmmo = Window("OutOfAmmo", gui.transform, "Out of ammo");
+        GameObject page(string n) { GameObject p = Window(n, gui.transform, "Tutorial, page " + n[4] + " of 3"); With<WarningWindow>(p, w => w.window = p); return p; }
         With<Tutorial>(loader, t => { t.Tuto1 = page("Tuto1"); t.Tuto2 = page("Tuto2"); t.Tuto3 = page("Tuto3"); });
 
         GameObject cannon = Obj("Kanon", -8, 3, tag: "Target");
@@ -148,9 +155,9 @@ public static class Scenes
             GameObject bar = Obj("WaveBar", parent: g);
             t.NextWaweInfoBar = With<RectTransform>(bar);
             t.shop = shop; t.ShopGui = shop;
-            t.NextLevelWindow = Obj("NextLevelWindow", parent: g, active: false);
-            t.GameOverWindow = Obj("GameOverWindow", parent: g, active: false);
-            t.ExitWindow = Obj("ExitWindow", parent: g, active: false);
+            t.NextLevelWindow = Window("NextLevelWindow", g, "Level complete");
+            t.GameOverWindow = Window("GameOverWindow", g, "Game over");
+            t.ExitWindow = Window("ExitWindow", g, "Exit the game?");
             t.Thislevel = thisLevel; t.NameNextLevel = nextLevel;
         });
 
@@ -184,7 +191,7 @@ public static class Scenes
         GameObject pole = Obj("Pole", parent: body.transform);
         GameObject light = Obj("Light", parent: body.transform);
         With<Light>(light, l => l.intensity = 0);
-        With<Rigidbody>(body);
+        With<Rigidbody>(body, r => r.constraints = RigidbodyConstraints.FreezePositionZ);
         With<BoxCollider>(body);
         With<ParticleSystem>(body);
         With<AudioSource>(body, a => a.loop = true);

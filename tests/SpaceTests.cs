@@ -183,9 +183,11 @@ public class SpaceTests
         Assert.False(body);
         Assert.DoesNotContain(body, g.asteroids.Cast<GameObject>());
         GameObject other = Calm(10, 0.5f);
+        Host.Frame();
         other.GetComponent<BoxCollider>().enabled = false;
         Host.Frame();
         Assert.False(other);
+        Assert.DoesNotContain(other, Ship.GetComponent<Asteroid_generator>().asteroids.Cast<GameObject>());
     }
 
     [Fact]

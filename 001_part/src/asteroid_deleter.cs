@@ -58,6 +58,7 @@ public class asteroid_deleter : MonoBehaviour {
         {
             Vector3 big = transform.localScale;
             Destroy(gameObject);
+            lod.GetComponent<Asteroid_generator>().DeleteAsteroid(gameObject);
         }
         //nastav omezení rychlosti
         if (GetComponent<Rigidbody>().velocity.magnitude > maxSpeed)

@@ -2,6 +2,8 @@
 // Debug) and, in Host, the host's side: scenes in build order, frames, input, OnGUI clicks, a fresh world.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine.SceneManagement;
 
@@ -136,6 +138,17 @@ namespace UnityEngine
             foreach (Transform k in g.transform) Prefab(k.gameObject);
             return g;
         }
+
+        /// Saved values from a file and back, as Unity's player keeps them on disk: a line per key, "type<tab>key<tab>value".
+        public static void ReadPrefs(string file)
+        {
+            if (File.Exists(file))
+                foreach (string[] f in File.ReadAllLines(file).Select(l => l.Split('\t', 3)))
+                    PlayerPrefs.prefs[f[1]] = Convert.ChangeType(f[2], Type.GetType("System." + f[0]), CultureInfo.InvariantCulture);
+        }
+
+        public static void WritePrefs(string file) =>
+            File.WriteAllLines(file, PlayerPrefs.prefs.Select(p => p.Value.GetType().Name + "\t" + p.Key + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
 
         /// A fresh world: no objects, saved values, time, input or log.
         public static void Reset()

@@ -7,6 +7,7 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum ForceMode { Force, Impulse }
+    public enum RigidbodyConstraints { None = 0, FreezePositionZ = 8 }
 
     public class Rigidbody : Component
     {
@@ -14,6 +15,7 @@ namespace UnityEngine
         public float mass = 1;
         public bool isKinematic;
         public bool detectCollisions = true;
+        public RigidbodyConstraints constraints;
         [NonSerialized] internal Vector3 force;
         public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
         {
@@ -85,6 +87,7 @@ namespace UnityEngine
                 if (!rb.isKinematic)
                 {
                     rb.velocity += rb.force / rb.mass * dt;
+                    if (rb.constraints == RigidbodyConstraints.FreezePositionZ) rb.velocity.z = 0;
                     rb.transform.position += rb.velocity * dt;
                     rb.transform.rotation = Quaternion.Euler(rb.angularVelocity * (dt / Mathf.Deg2Rad)) * rb.transform.rotation;
                 }
