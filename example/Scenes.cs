@@ -40,9 +40,10 @@ public static class Scenes
     /// A window or page that the scripts open: shut at start, with a Text of its title.
     static GameObject Window(string name, Transform parent, string title)
     {
-        GameObject w = Obj(name, parent: parent, active: false);
-        With<Text>(w, t => t.text = title);
-        return w;
+        Text t = Label(name, parent);
+        t.text = title;
+        t.gameObject.SetActive(false);
+        return t.gameObject;
     }
     static Material Mat(string name) => new Material { name = name };
     static AudioClip Clip(string name) => AudioClip.Create(name, 22050, 1, 44100, false);

@@ -76,13 +76,13 @@ namespace UnityEngine
     {
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static Collider[] Colliders() => World.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<Collider>()).Where(c => c.enabled).ToArray();
+        static Collider[] Colliders() => Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToArray();
 
         internal static void Reset() => touching.Clear();
 
         internal static void Step(float dt)
         {
-            foreach (Rigidbody rb in World.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<Rigidbody>()).ToArray())
+            foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>())
             {
                 if (!rb.isKinematic)
                 {
