@@ -42,10 +42,12 @@ public class ComponentTests
         ParticleSystem ps = sparks.AddComponent<ParticleSystem>();
         ps.Emit(10);
         ps.isPlaying = false;
+        ParticleSystem.MainModule authored = ps.main;
+        authored.startSizeMultiplier = 2;
         fx.AddComponent<ParticleSystemMultiplier>().multiplier = 3;
         var ext = fx.AddComponent<ExtinguishableParticleSystem>();
         Host.Frame();
-        Assert.Equal((3f, 3f, 2f, 0, true), (ps.main.startSizeMultiplier, ps.main.startSpeedMultiplier, ps.main.startLifetimeMultiplier, ps.particleCount, ps.isPlaying));
+        Assert.Equal((6f, 3f, 2f, 0, true), (ps.main.startSizeMultiplier, ps.main.startSpeedMultiplier, ps.main.startLifetimeMultiplier, ps.particleCount, ps.isPlaying));
         ext.Extinguish();
         Assert.False(ps.emission.enabled);
     }
@@ -134,7 +136,7 @@ public class ComponentTests
         Assert.InRange(cam.position.x, 12, 12.06f);
         Host.Mouse(10, 540);
         Host.Frames(300);
-        Assert.InRange(cam.position.x, 2.94f, 3);
+        Assert.InRange(cam.position.x, 6.9f, 7.1f);
     }
 
     [Fact]
@@ -218,9 +220,9 @@ public class ComponentTests
         Host.Frame();
         s.StartCoroutine(s.Shake(0.1f, 0.5f));
         Assert.Equal(3, cam.transform.localPosition.z);
-        Assert.InRange(cam.transform.localPosition.x, -0.5f, 0.5f);
+        Assert.InRange(cam.transform.localPosition.x, 0.5f, 1.5f);
         Host.Frames(3);
-        Assert.InRange(cam.transform.localPosition.y, -0.5f, 0.5f);
+        Assert.InRange(cam.transform.localPosition.y, 1.5f, 2.5f);
         Host.Frames(5);
         Play.Near(new Vector3(1, 2, 3), cam.transform.localPosition);
     }

@@ -49,6 +49,11 @@ public class ShopTests
         Assert.Equal((0.5f, 3), (s.bulletScale, s.pocetStrel), (a, b) => Math.Abs(a.Item1 - b.Item1) < 1e-4 && a.Item2 == b.Item2);
         Assert.InRange(s.frekvence_stelby, 0.07f, 0.1001f);
         Assert.Equal(("MAX", "MAX", "MAX"), (Text("ScaleBtn"), Text("NumberBtn"), Text("RateBtn")));
+        int coins = t.getBody();
+        s.bulletScale = 0.3f;
+        s.VelikostKrok = -0.1f;
+        t.UprageScale();
+        Assert.Equal((0.3f, coins, "MAX"), (s.bulletScale, t.getBody(), Text("ScaleBtn")));
         s.magazine = -1;
         t.PauseBtn();
         t.PauseBtn();

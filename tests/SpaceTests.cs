@@ -145,7 +145,7 @@ public class SpaceTests
         Assert.True(body.GetComponent<Kolize>().srazka && !body.GetComponent<Kolize>().pole.activeSelf && !body.GetComponent<Obihej>().enabled);
         Assert.False(body.GetComponent<ParticleSystem>().enableEmission || body.GetComponent<Spoustec>().enabled || body.GetComponent<AudioSource>().isPlaying);
         Assert.True(Ship.GetComponent<AudioSource>().isPlaying);
-        Assert.Equal(1 - 0.01f - 0.0115f, Ship.GetComponent<AudioSource>().pitch, 4);
+        Assert.Equal(1 - 0.0115f, Ship.GetComponent<AudioSource>().pitch, 4);
     }
 
     [Fact]

@@ -52,6 +52,11 @@ public class WaveTests
         Host.Frames(5);
         Assert.Equal((3, 3), (m.vlna, PlayerPrefs.GetInt("VlnaMax")));
         Assert.Single(GameObject.FindGameObjectsWithTag("Next wave"));
+        m.PreviousWave();
+        m.PreviousWave();
+        m.waveTime = 0.05f;
+        Host.Frames(5);
+        Assert.Equal((2, 3), (m.vlna, PlayerPrefs.GetInt("VlnaMax")));
         m.vlna = 6;
         m.waveTime = 0.05f;
         Host.Frames(5);

@@ -13,10 +13,9 @@ public class Asteroid : MonoBehaviour {
         {
             if (source.loop)
             {
-                // Bigger bodies sound lower: x scale 20 lowers pitch by 0.2. Each call subtracts
-                // again, so repeated calls accumulate.
+                // Bigger bodies sound lower: x scale 20 gives pitch 0.8.
                 float zmena = this.transform.localScale.x * 0.01f;
-                source.pitch -= zmena;
+                source.pitch = 1 - zmena;
             }
         }
     }

@@ -160,8 +160,8 @@ public class Kolize : MonoBehaviour {
                 prom2.enableEmission = false;//vypnutí emisí části
 
                 Spoustec prom3 = (Spoustec)col.gameObject.GetComponent(typeof(Spoustec));//vypnutí detektoru sražek
-                // Lowers the pitch of this body's looping sounds again after growth; the changes
-                // accumulate. This object needs an Asteroid component.
+                // Lowers the pitch of this body's looping sounds to match its new size. This object
+                // needs an Asteroid component.
                 gameObject.GetComponent<Asteroid>().updatePith();
                 if (prom3 != null)
                 { 

@@ -22,7 +22,7 @@ public class asteroid_deleter : MonoBehaviour {
             maxSpeed = Random.Range(6,20);
             rychlost = Random.Range(100, 800);
         }
-        rotace.z = Random.Range(0, 200) / 10f;
+        rotace = Quaternion.Euler(0, 0, Random.Range(0, 200) / 10f);
         // Random initial push of up to ±rychlost on each axis.
         GetComponent<Rigidbody>().AddForce(Random.Range(-rychlost, rychlost), Random.Range(-rychlost, rychlost), Random.Range(-rychlost, rychlost));
         gameObject.transform.localRotation = rotace;

@@ -8,8 +8,8 @@ public class CameraShake : MonoBehaviour
     {
        
 
-        // Only x and y are randomised and z is kept. The saved position returns once duration
-        // seconds have passed.
+        // Only x and y are randomised, around the saved position, and z is kept. The saved
+        // position returns once duration seconds have passed.
         Vector3 originalPos = transform.localPosition;
 
         float elapsed = 0.0f;
@@ -22,7 +22,7 @@ public class CameraShake : MonoBehaviour
             float x = Random.Range(-1f, 1f) * magnitude;
             float y = Random.Range(-1f, 1f) * magnitude;
 
-            transform.localPosition = new Vector3(x, y, originalPos.z);
+            transform.localPosition = new Vector3(originalPos.x + x, originalPos.y + y, originalPos.z);
 
             elapsed += Time.deltaTime;
 

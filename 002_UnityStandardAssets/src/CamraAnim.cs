@@ -28,7 +28,7 @@ public class CamraAnim : MonoBehaviour
                 cas = 2;
             }
         }
-        else
+        else if (Input.mousePosition.x >= 200 && Input.mousePosition.x <= Screen.width - 200)
         {
             cas = 2;
         }
@@ -46,7 +46,7 @@ public class CamraAnim : MonoBehaviour
                 cas = 2;
             }
         }
-        else
+        else if (Input.mousePosition.x >= 200 && Input.mousePosition.x <= Screen.width - 200)
         {
             cas = 2;
         }

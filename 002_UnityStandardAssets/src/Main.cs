@@ -67,9 +67,8 @@ public class Main : MonoBehaviour
     {
         if (loging)
         {
-            
+            Debug.Log("Ukládám string, key: " + jmeno + " - value: " + hodnota);
         }
-        Debug.Log("Ukládám string, key: " + jmeno + " - value: " + hodnota);
         PlayerPrefs.SetString(jmeno, hodnota);
         
     }
@@ -78,9 +77,8 @@ public class Main : MonoBehaviour
         string nazev = PlayerPrefs.GetString(jmeno);
         if (loging)
         {
-            
+            Debug.Log("Načítám string, key: " + jmeno + " - value: " + nazev);
         }
-        Debug.Log("Načítám string, key: " + jmeno + " - value: " + nazev);
         return nazev;
 
     }
@@ -207,8 +205,8 @@ public class Main : MonoBehaviour
         else if ((GameObject.FindGameObjectsWithTag("Enemy").Length == 0 ) && vlna < Vlny.Length)
         {
             vlna++;
-            // Saving the wave just reached unlocks NextWave up to it.
-            save("VlnaMax", vlna, string.Empty);
+            // Saving the highest wave reached unlocks NextWave up to it.
+            save("VlnaMax", Mathf.Max(vlna, LoadInt("VlnaMax")), string.Empty);
 
 
             CurrWaveTime = 0;

@@ -236,9 +236,9 @@ public class Shot : MonoBehaviour
             
 
             // Bullet scale sets how many enemies a beam pierces: scale 0.25 gives 2.5, truncated
-            // to 2 hits. Scale below 0.1 gives 0, so the loop never stops early.
+            // to 2 hits. Scale below 0.1 still pierces one.
             float pomBullet = bulletScale * 10;
-            int velikostStrely = (int)pomBullet;
+            int velikostStrely = Mathf.Max(1, (int)pomBullet);
 
             RaycastHit[] hits;
             hits = Physics.RaycastAll(laser, range, shootableMask);

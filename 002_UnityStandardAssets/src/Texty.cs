@@ -353,9 +353,9 @@ public class Texty : MonoBehaviour {
     {
         string MyString = string.Empty;
 
-        // Allows growth up to maxvelikost, or shrinking when the step is negative and the scale is
-        // still above the limit.
-        if ((sh.bulletScale < sh.maxvelikost) || (sh.VelikostKrok < 0 && sh.bulletScale > sh.maxvelikost))
+        // Allows growth up to maxvelikost when the step is positive, or shrinking when the step is
+        // negative and the scale is still above the limit.
+        if ((sh.VelikostKrok > 0 && sh.bulletScale < sh.maxvelikost) || (sh.VelikostKrok < 0 && sh.bulletScale > sh.maxvelikost))
         {
             if (body >= sh.CenaZaVelikost)
             {
@@ -386,7 +386,7 @@ public class Texty : MonoBehaviour {
         scaleText.text = (sh.bulletScale * 100).ToString("0") + "/" + sh.maxvelikost * 100 + " cm";
         numberText.text = sh.pocetStrel + " / 3 bullets ";
 
-        if ((sh.bulletScale < sh.maxvelikost) || (sh.VelikostKrok < 0 && sh.bulletScale > sh.maxvelikost))
+        if ((sh.VelikostKrok > 0 && sh.bulletScale < sh.maxvelikost) || (sh.VelikostKrok < 0 && sh.bulletScale > sh.maxvelikost))
         {
             scaleBtnText.text = sh.CenaZaVelikost.ToString();
         }

@@ -16,10 +16,10 @@ namespace UnityStandardAssets.Effects
                 
                 ParticleSystem.MainModule ma = system.main;
 
-                ma.startSizeMultiplier = multiplier;
-                ma.startSpeedMultiplier = multiplier;
-                // Lifetime moves halfway towards 1: multiplier 3 gives 2, and 0.5 gives 0.75.
-                ma.startLifetimeMultiplier = Mathf.Lerp(multiplier, 1, 0.5f);
+                ma.startSizeMultiplier *= multiplier;
+                ma.startSpeedMultiplier *= multiplier;
+                // Lifetime is scaled by the multiplier moved halfway towards 1: 3 gives 2, and 0.5 gives 0.75.
+                ma.startLifetimeMultiplier *= Mathf.Lerp(multiplier, 1, 0.5f);
                 // Clear and replay so every particle starts with the new multipliers.
                 system.Clear();
                 system.Play();
