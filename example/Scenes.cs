@@ -138,7 +138,7 @@ public static class Scenes
         GameObject gun1 = Gun("Kulomet", cannon.transform, target, outOfAmmo, s => { s.NameOfGun = "Kanon"; s.equiped = s.koupeno = true; s.frekvence_stelby = 0.3f; s.maxFrekvence = 0.1f; s.bulletScale = 0.2f; });
         GameObject gun2 = Gun("KulometRay", cannon.transform, target, outOfAmmo, s => { s.NameOfGun = "Laser"; s.PriceOfGun = 500; s.Kulomet = false; s.KulometRay = true; s.frekvence_stelby = 0.5f; s.maxFrekvence = 0.2f; s.bulletScale = 0.2f; s.magazine = 50; });
         gun2.SetActive(false);
-        ((Shot)gun2.GetComponent(typeof(Shot))).podvozek.SetActive(false);
+        gun2.GetComponent<Shot>().podvozek.SetActive(false);
         With<Kanon>(cannon, k => { k.target = target; k.Guns = new[] { gun1, gun2 }; });
 
         With<Texty>(gui, t =>

@@ -134,7 +134,7 @@ public class Shot : MonoBehaviour
         currKanon.GetComponent<Animation>().Play();
         // Instantiate with Animation played first so the barrel recoil starts on the same frame as
         // the bullet.
-        GameObject clone = Instantiate(bullet, pos, currKanon.transform.rotation) as GameObject;
+        GameObject clone = Instantiate(bullet, pos, currKanon.transform.rotation);
         Vector3 bulletscale = new Vector3(bulletScale, bulletScale, bulletScale);
         clone.transform.localScale = bulletscale;
         clone.GetComponent<Rigidbody>().isKinematic = false;//nevidim velký rozdíl ale je to nutné
@@ -260,7 +260,7 @@ public class Shot : MonoBehaviour
 	       			if (inter != null)
 	    			{
                    	   GameObject jisk = Instantiate(jiskry, hits[i].transform.position,  
-                                                                 hits[i].transform.rotation) as GameObject;
+                                                                 hits[i].transform.rotation);
                        Destroy(jisk, 0.5f);
 		       		   inter.Kill(0);  
 		    		}   

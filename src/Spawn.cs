@@ -89,7 +89,7 @@ public class Spawn : MonoBehaviour
             int randomInt = Random.Range(0, lodicky.Length);
 
             //kód vkládání lodičky
-            GameObject newBoat = Instantiate(lodicky[randomInt], startPos.transform.position, startPos.transform.rotation) as GameObject;
+            GameObject newBoat = Instantiate(lodicky[randomInt], startPos.transform.position, startPos.transform.rotation);
 
             newBoat.gameObject.tag = "Enemy";
             // Adds movement only to prefabs that lack it, so prefabs with their own Pohyb keep
