@@ -24,8 +24,7 @@ public class AdManager : MonoBehaviour
             // Negated to give seconds since the last ad; over 600 means more than ten minutes have
             // passed.
             rozdilcasu = rozdilcasu * -1;
-            DateTime temp = DateTime.Now;
-            string temp2 = temp.ToString();
+            string temp2 = DateTime.Now.ToString();
             Debug.Log(rozdilcasu + " temp");
 
             if (Advertisement.IsReady("video") && rozdilcasu > 600) {
@@ -51,8 +50,7 @@ public class AdManager : MonoBehaviour
             // With no saved time, the first ad shows as soon as one is ready.
             Debug.Log(Advertisement.GetPlacementState());
             Debug.Log("Ukaž reklamu");
-            DateTime temp = DateTime.Now;
-            string temp2 = temp.ToString();
+            string temp2 = DateTime.Now.ToString();
             Debug.Log(temp2 + " save");
 
             if (Advertisement.IsReady("video")) {

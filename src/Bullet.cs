@@ -20,7 +20,7 @@ public class Bullet : MonoBehaviour
         gameObject.SetActive(true);
         // rocketRange always comes from the scale, so x scale 0.5 gives range 5 whatever the
         // inspector holds.
-        rocketRange = transform.localScale.x * 10; ;
+        rocketRange = transform.localScale.x * 10;
     }
 
 

@@ -62,10 +62,9 @@ public class Interakce : MonoBehaviour
         else {
         lives = 0;
         }
-        float realLives = lives;
         // The part's colour darkens with the share of health left: 2 of 4 lives gives 0.5 grey,
         // and 0 lives gives black.
-        procentoZivota = (realLives/fullLives);
+        procentoZivota = lives / fullLives;
         Color barva = new Color(procentoZivota, procentoZivota, procentoZivota);
         Material material = gameObject.GetComponent<Renderer>().material;
         material.color = barva;

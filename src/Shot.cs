@@ -140,9 +140,8 @@ public class Shot : MonoBehaviour
         clone.GetComponent<Rigidbody>().isKinematic = false;//nevidim velký rozdíl ale je to nutné
         clone.GetComponent<Collider>().isTrigger = false; //nevidim velký rozdíl ale je to nutné
 
-        Vector3 direction = target.transform.position - currKanon.transform.position;
-        // Velocity follows the barrel's forward axis at a fixed 40 units per second; the computed
-        // direction to target is not used.
+        // Velocity follows the barrel's forward axis at a fixed 40 units per second, not the
+        // direction to target.
         clone.GetComponent<Rigidbody>().velocity = clone.transform.forward * 40f;
 
         clone.GetComponent<Collider>().enabled = true;

@@ -56,7 +56,6 @@ public class asteroid_deleter : MonoBehaviour {
         //pokud jsme se srazili, znič asteroid
         if(GetComponent<BoxCollider>().enabled == false)
         {
-            Vector3 big = transform.localScale;
             Destroy(gameObject);
             lod.GetComponent<Asteroid_generator>().DeleteAsteroid(gameObject);
         }
