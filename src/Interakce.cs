@@ -20,10 +20,10 @@ public class Interakce : MonoBehaviour
         objectPooler = ObjectPooler.instance;
         fullLives = lives;
         kostka = GameObject.FindGameObjectWithTag("Kostka");
-        // Start always makes the collider solid and sets layer 8 and the "EnemyPart" tag, whatever
-        // the prefab had.
+        // Start always makes the collider solid and sets the "Shootable" layer and the "EnemyPart"
+        // tag, whatever the prefab had.
         GetComponent<BoxCollider>().isTrigger = false;
-        gameObject.layer = 8;
+        gameObject.layer = LayerMask.NameToLayer("Shootable");
         tag = "EnemyPart";
     }
 

@@ -163,13 +163,14 @@ namespace UnityEngine
     public struct LayerMask
     {
         static string[] layers;
-        public static int GetMask(params string[] names)
+        public static int NameToLayer(string name)
         {
             // The project's layer names, as Unity keeps them in ProjectSettings/TagManager.asset.
             layers ??= File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset"))
                 .SkipWhile(l => l.Trim() != "layers:").Skip(1).TakeWhile(l => l.TrimStart().StartsWith("-"))
                 .Select(l => l.Trim().TrimStart('-').Trim()).ToArray();
-            return names.Select(n => Array.IndexOf(layers, n)).Where(i => i >= 0).Aggregate(0, (m, i) => m | 1 << i);
+            return Array.IndexOf(layers, name);
         }
+        public static int GetMask(params string[] names) => names.Select(NameToLayer).Where(i => i >= 0).Aggregate(0, (m, i) => m | 1 << i);
     }
 }
