@@ -19,12 +19,12 @@ public class AdManager : MonoBehaviour
         string curr = PlayerPrefs.GetString("lastAd");
         if (curr != String.Empty)
         {
-            DateTime reward = DateTime.Parse(curr);
-            double rozdilcasu = (reward - DateTime.Now).TotalSeconds;
+            DateTime lastAd = DateTime.Parse(curr);
+            double rozdilcasu = (lastAd - DateTime.Now).TotalSeconds;
             // Negated to give seconds since the last ad; over 600 means more than ten minutes have
             // passed.
             rozdilcasu = rozdilcasu * -1;
-            string temp2 = DateTime.Now.ToString();
+            string now = DateTime.Now.ToString();
             Debug.Log(rozdilcasu + " temp");
 
             if (Advertisement.IsReady("video") && rozdilcasu > 600) {
@@ -32,7 +32,7 @@ public class AdManager : MonoBehaviour
 
                 // The time is saved only when an ad is shown, so an unready ad leaves the wait
                 // unchanged.
-                PlayerPrefs.SetString("lastAd", temp2);
+                PlayerPrefs.SetString("lastAd", now);
                 Debug.Log(Advertisement.GetPlacementState());
                 Debug.Log("Ukaž reklamu");
 
@@ -50,14 +50,14 @@ public class AdManager : MonoBehaviour
             // With no saved time, the first ad shows as soon as one is ready.
             Debug.Log(Advertisement.GetPlacementState());
             Debug.Log("Ukaž reklamu");
-            string temp2 = DateTime.Now.ToString();
-            Debug.Log(temp2 + " save");
+            string now = DateTime.Now.ToString();
+            Debug.Log(now + " save");
 
             if (Advertisement.IsReady("video")) {
 
                 Advertisement.Show("video");
 
-                PlayerPrefs.SetString("lastAd", temp2);
+                PlayerPrefs.SetString("lastAd", now);
                
             }
 

@@ -75,8 +75,8 @@ public class Asteroid_generator : MonoBehaviour {
             if(dist > 50)
             {
                 // The exclusive upper bound of 2 picks between asteriod and asteriod1.
-                GameObject asteriod = (GameObject)asteroidsexample[Random.Range(0, 2)];
-                GameObject new_object = Instantiate(asteriod); //vytvoření nového asteroidu
+                GameObject vzor = (GameObject)asteroidsexample[Random.Range(0, 2)];
+                GameObject new_object = Instantiate(vzor); //vytvoření nového asteroidu
                 new_object.SetActive(true);//povoli jeho aktivitu
 
                 //výpočet velikostí asteroidu

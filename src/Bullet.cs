@@ -108,11 +108,11 @@ public class Bullet : MonoBehaviour
         {
             if (hit[i].tag == "Kostka")
             {
-                float ditsance = Vector3.Distance(transform.position, hit[i].transform.position);
+                float distance = Vector3.Distance(transform.position, hit[i].transform.position);
                 Vector3 dirr = hit[i].transform.position - transform.position;
                 // Velocity grows with the offset and with closeness: range 5 at distance 2 gives
                 // the offset times 3 times 2, magnitude 12.
-                float force = range - ditsance;
+                float force = range - distance;
 
                 hit[i].gameObject.GetComponent<Rigidbody>().velocity = dirr * force * 2;
             }

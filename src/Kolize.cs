@@ -65,8 +65,8 @@ public class Kolize : MonoBehaviour {
         if (heat == true)
         {
             GameObject g = GameObject.Find("Heat");
-            termo_reakce prom = (termo_reakce)g.GetComponent(typeof(termo_reakce));
-            prom.heat = prom.heat + 1f;
+            termo_reakce reakce = (termo_reakce)g.GetComponent(typeof(termo_reakce));
+            reakce.heat = reakce.heat + 1f;
             if(gameObject.name.Contains("ship"))
             {
                 Ship ship = (Ship)gameObject.GetComponent(typeof(Ship));
@@ -116,11 +116,11 @@ public class Kolize : MonoBehaviour {
             }
 
             // The other body must have Kolize; it is read before molekula is checked.
-            Kolize prom = (Kolize)col.gameObject.GetComponent(typeof(Kolize));
+            Kolize kolizeDruheho = (Kolize)col.gameObject.GetComponent(typeof(Kolize));
             // Growth adds 30% of the smaller body's scale, so 2 becomes 2.3. With asteroid also
             // set, one impact applies both growths. The srazka check prevents absorbing the same
             // body twice.
-            if (this.transform.localScale.x > col.transform.localScale.x && molekula == true && prom.srazka == false)
+            if (this.transform.localScale.x > col.transform.localScale.x && molekula == true && kolizeDruheho.srazka == false)
             {
                 Vector3 Size = this.transform.localScale;
                 Size.x += col.transform.localScale.x * 0.3f;
@@ -147,25 +147,25 @@ public class Kolize : MonoBehaviour {
                 }
 
                 // srazka drops the body from the generator count and from Obihej attractor lists.
-                prom.srazka = true; //objekt je sražen
+                kolizeDruheho.srazka = true; //objekt je sražen
 
-                prom.pole.SetActive(false);//vypnuti gravitacniho pole
+                kolizeDruheho.pole.SetActive(false);//vypnuti gravitacniho pole
 
                 // The absorbed body must have Obihej, ParticleSystem and pole; only Spoustec may
                 // be absent.
-                Obihej prom1 = (Obihej)col.gameObject.GetComponent(typeof(Obihej));
-                prom1.enabled = false;//vypnutí obíhání
+                Obihej obihani = (Obihej)col.gameObject.GetComponent(typeof(Obihej));
+                obihani.enabled = false;//vypnutí obíhání
 
-                ParticleSystem prom2 = (ParticleSystem)col.gameObject.GetComponent(typeof(ParticleSystem));
-                prom2.enableEmission = false;//vypnutí emisí části
+                ParticleSystem castice = (ParticleSystem)col.gameObject.GetComponent(typeof(ParticleSystem));
+                castice.enableEmission = false;//vypnutí emisí části
 
-                Spoustec prom3 = (Spoustec)col.gameObject.GetComponent(typeof(Spoustec));//vypnutí detektoru sražek
+                Spoustec spoustec = (Spoustec)col.gameObject.GetComponent(typeof(Spoustec));//vypnutí detektoru sražek
                 // Lowers the pitch of this body's looping sounds to match its new size. This object
                 // needs an Asteroid component.
                 gameObject.GetComponent<Asteroid>().updatePith();
-                if (prom3 != null)
+                if (spoustec != null)
                 { 
-                    prom3.enabled = false;
+                    spoustec.enabled = false;
                 }
             }        
         }

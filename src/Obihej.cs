@@ -44,18 +44,18 @@ public class Obihej : MonoBehaviour {
                 gravityUp = direction;
 
                 //nastavení odpuzování a přitahování --pohyb
-                Obihej tempscrpt = (Obihej)g.GetComponent(typeof(Obihej));
+                Obihej obihejDruheho = (Obihej)g.GetComponent(typeof(Obihej));
                 // Uses the other body's gravity, so every attractor needs Obihej.
-                float trojka = tempscrpt.gravity;
-                if (odpudit_id == tempscrpt.odpudit_id && Povolit_odpuzovani == true)
+                float sila = obihejDruheho.gravity;
+                if (odpudit_id == obihejDruheho.odpudit_id && Povolit_odpuzovani == true)
                 {
-                    trojka *= -1f;
+                    sila *= -1f;
                 }
                 // direction has length dist, so force = 0.5·gravity·scale²/dist. With gravity 2,
                 // scale 2 and dist 4, that is 1, falling off as 1/dist.
-                trojka = (trojka * (g.transform.localScale.x) / dist);
-                GetComponent<Rigidbody>().AddForce(direction * ((g.transform.localScale.x) * 0.5f) / dist * trojka);
-                Debug.DrawRay(transform.position, direction * ((g.transform.localScale.x) * 0.5f) / dist * trojka, Color.yellow);
+                sila = (sila * (g.transform.localScale.x) / dist);
+                GetComponent<Rigidbody>().AddForce(direction * ((g.transform.localScale.x) * 0.5f) / dist * sila);
+                Debug.DrawRay(transform.position, direction * ((g.transform.localScale.x) * 0.5f) / dist * sila, Color.yellow);
             }
         }
     }
